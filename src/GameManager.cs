@@ -374,6 +374,7 @@ public class GameManager : MonoBehaviour
 
     public void resetCamera()
     {
+        machineManager.resetCamera();
     }
 
     IEnumerator OffTutorial()

@@ -29,9 +29,11 @@ public class MachineManager : MonoBehaviour
 
     public void zoomCamera(int number)
     {
+        camera.transform.position = new Vector3(machine[number].transform.position.x, machine[number].transform.position.y, camera.transform.position.z);
     }
 
     public void resetCamera()
     {
+        camera.transform.position = new Vector3(mainBG.transform.position.x, mainBG.transform.position.y, camera.transform.position.z);
     }
 }

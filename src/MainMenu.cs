@@ -38,6 +38,7 @@ public class MainMenu : MonoBehaviour
         if (PlayerPrefs.GetInt("isThisFirstTimePlay", 0) == 0)
         {
             PlayerPrefs.SetInt(GameConstants.totalCoins, 200);
+            PlayerPrefs.SetInt("isThisFirstTimePlay", 1);
         }
 
         if (PlayerPrefs.GetInt(GameConstants.shouldLevelScreenActive, 0) == 1)

@@ -77,6 +77,7 @@ namespace FarmCashier
             if (isUsed == false)
             {
                 isUsed = true;
+                PlayerPrefs.SetInt(GameConstants.isRobotDialogueShown, 1);
                 dialogue.transform.parent.gameObject.SetActive(true);
                 dialogue.SetActive(true);
                 LeanTween.scale(dialogue, new Vector3(1.0f, 1.0f, 1.0f), 0.3f).setOnComplete(stopGame);
@@ -97,10 +98,12 @@ namespace FarmCashier
             if (costOfCandy <= totalCoins)
             {
                 priceText.text = "You can stop the time of customer with this power up by " + costOfCandy.ToString() + " Coins. Do you Want use this?";
-                // This branch is empty; powerUpNumber is set to 2 only by the first-time block
-                // below.
-                if (PlayerPrefs.GetInt(GameConstants.isCandyDialogueShown, 0) == 1)
+                // Once the candy dialogue has been seen and a customer is waiting, the candy is
+                // bought at once without asking; powerUpNumber is set to 2 only by the first-time
+                // block below.
+                if (PlayerPrefs.GetInt(GameConstants.isCandyDialogueShown, 0) == 1 && customer.isCustomerWaiting)
                 {
+                    candyStopTime();
                 }
             }
             else
@@ -194,6 +197,8 @@ namespace FarmCashier
         {
             transform.GetComponent<Animation>().Play();
             Coins._instance.SubtractCoins(costOfRefreshTime);
+            customer.stopTime();
+            customer.customerStartedWaiting();
             particles.transform.position = customer.transform.position;
             particles.gameObject.SetActive(true);
 
@@ -204,11 +209,12 @@ namespace FarmCashier
             Animation candyAnimation = transform.GetChild(1).GetComponent<Animation>();
             candyAnimation.Play();
             Coins._instance.SubtractCoins(costOfCandy);
+            customer.stopTime();
             StartCoroutine(changeImageOfCandy());
         }
 
         /// <summary>
-        /// Runs 30 steps of 0.08 s, about 2.4 s. The random index it picks is not used yet.
+        /// Runs 30 steps of 0.08 s, about 2.4 s, showing a random candy image on each step.
         /// </summary>
         IEnumerator changeImageOfCandy()
         {
@@ -216,6 +222,7 @@ namespace FarmCashier
             while (true)
             {
                 int randomImages = Random.Range(0, candyImages.Length);
+                transform.GetChild(1).GetComponent<Image>().sprite = candyImages[randomImages];
                 time--;
                 if (time == 0)
                     break;
