@@ -72,16 +72,8 @@ namespace UnityEngine
             Time.deltaTime = dt;
             now += dt;
             frame++;
-            List<MonoBehaviour> behaviours = AllBehaviours();
-            foreach (MonoBehaviour b in behaviours)
-            {
-                if (b.awoken && !b.started && Live(b))
-                {
-                    b.started = true;
-                    Call(b, "Start");
-                }
-            }
-            foreach (MonoBehaviour b in behaviours)
+            RunStarts();
+            foreach (MonoBehaviour b in AllBehaviours())
             {
                 if (b.started && Live(b)) Call(b, "Update");
             }
@@ -104,6 +96,19 @@ namespace UnityEngine
                 int index = pendingScene;
                 pendingScene = -1;
                 LoadScene(index);
+            }
+        }
+
+        /// <summary>Start, once, for each live behaviour that has not started; input also waits for it.</summary>
+        private static void RunStarts()
+        {
+            foreach (MonoBehaviour b in AllBehaviours())
+            {
+                if (b.awoken && !b.started && Live(b))
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
             }
         }
 
@@ -143,6 +148,7 @@ namespace UnityEngine
         /// Returns false when the object's Image does not take rays.</summary>
         public static bool Tap(GameObject go)
         {
+            RunStarts();
             Image image = go.GetComponent<Image>();
             if (image != null && !image.raycastTarget) return false;
             PointerEventData data = new PointerEventData();
@@ -158,6 +164,7 @@ namespace UnityEngine
         /// collider (when both colliders are on), then pointer up.</summary>
         public static bool Drag(GameObject go, GameObject target)
         {
+            RunStarts();
             Image image = go.GetComponent<Image>();
             if (image != null && !image.raycastTarget) return false;
             PointerEventData data = new PointerEventData();
