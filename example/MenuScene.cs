@@ -140,7 +140,7 @@ public static class MenuScene
         level.levelNumber = n;
         level.totalCustomers = n == 1 ? 1 : 2 + n / 8;
         level.targetCustomers = n == 1 ? 1 : Math.Max(1, level.totalCustomers - 2);
-        level.levelTime = 60 + 40 * level.totalCustomers;
+        level.levelTime = 120 + 40 * level.totalCustomers;
         level.timeOfcustomer = 60;
         if (n == 2) level.indexesOfUnlockingItem = new[] { 5 };
         else if (n >= 3 && n <= 7) level.indexesOfUnlockingItem = new[] { n == 3 ? 0 : n - 3 };

@@ -52,10 +52,12 @@ public abstract class Game : IDisposable
 
     protected static int Coins { get { return PlayerPrefs.GetInt(GameConstants.totalCoins); } }
 
-    /// <summary>Saved progress of a returning player: levels 1 to n unlocked.</summary>
-    protected static void Unlocked(int n)
+    /// <summary>Saved progress of a returning player: levels 1 to n unlocked, and the coins.</summary>
+    protected static void Returning(int levels, int coins = 200)
     {
-        for (int i = 1; i <= n; i++) PlayerPrefs.SetInt(GameConstants.levelNumber + i, 1);
+        PlayerPrefs.SetInt("isThisFirstTimePlay", 1);
+        PlayerPrefs.SetInt(GameConstants.totalCoins, coins);
+        for (int i = 1; i <= levels; i++) PlayerPrefs.SetInt(GameConstants.levelNumber + i, 1);
     }
 
     /// <summary>From the menu: Play, the level, the loading screen.</summary>

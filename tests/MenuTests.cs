@@ -81,7 +81,7 @@ public class MenuTests : Game
     [Fact]
     public void LevelMapShowsProgressAndTurnsPages()
     {
-        Unlocked(2);
+        Returning(2);
         PlayerPrefs.SetInt(GameConstants.levelStar + 1, 2);
         Do("tap PlayButton");
         Assert.Null(Find("Menu"));
@@ -108,7 +108,7 @@ public class MenuTests : Game
     [Fact]
     public void MapOpensOnPageTwoOnceLevel21IsUnlocked()
     {
-        Unlocked(21);
+        Returning(21);
         Do("tap PlayButton");
         Assert.NotNull(Find("Level21"));
         Assert.Null(Find("Level20"));

@@ -32,11 +32,10 @@ namespace UnityEngine
 
         public static void RegisterScene(int index, Action build) { builders[index] = build; }
 
-        /// <summary>Drops every object, tween, coroutine and saved value, as a fresh start of the player.</summary>
+        /// <summary>Destroys every object and drops every tween, coroutine and saved value, as a fresh start of the player.</summary>
         public static void Reset(string prefsFile = null)
         {
-            foreach (GameObject go in roots.ToList()) Forget(go);
-            roots.Clear();
+            foreach (GameObject go in roots.ToList()) DestroyNow(go);
             destroyQueue.Clear();
             coroutines.Clear();
             LeanTween.tweens.Clear();
@@ -112,7 +111,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The first active object whose name, or "Parent/Name" path end, matches.</summary>
+        /// <summary>The first active object of that name; "Parent/Name" picks one under an object of that name.</summary>
         public static GameObject Find(string path)
         {
             string[] parts = path.Split('/');
@@ -120,13 +119,11 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
                 Transform t = go.transform;
-                bool match = true;
-                for (int i = parts.Length - 2; i >= 0 && match; i--)
+                for (int i = parts.Length - 2; i >= 0 && !(t is null); i--)
                 {
-                    t = t.parent;
-                    match = !(t is null) && t.name == parts[i];
+                    do t = t.parent; while (!(t is null) && t.name != parts[i]);
                 }
-                if (match) return go;
+                if (!(t is null)) return go;
             }
             return null;
         }
