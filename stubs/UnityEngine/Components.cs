@@ -26,11 +26,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        private readonly System.Collections.Generic.Dictionary<string, int> ints = new System.Collections.Generic.Dictionary<string, int>();
-
-        public void SetInteger(string name, int value) { ints[name] = value; }
-
-        public int GetInteger(string name) { return ints.TryGetValue(name, out int value) ? value : 0; }
+        public void SetInteger(string name, int value) { }
     }
 
     public class Animation : Behaviour
@@ -59,9 +55,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class Collider2D : Behaviour
