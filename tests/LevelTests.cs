@@ -103,7 +103,7 @@ public class LevelTests : Game
     public void TappingAMachineOpensItsBarAndARawItemCooksOntoTheStool()
     {
         PlayLevel(1);
-        Assert.Equal(" does not take taps\n", Host.Run("tap Machine5").Replace("Machine5", ""));
+        Assert.Equal("Machine5 does not take taps\n", Host.Run("tap Machine5"));
         Do("tap Machine6");
         Assert.NotNull(Find("OrderBar6"));
         Assert.Equal(Find("Machine6").transform.position.x, Level.camera.transform.position.x);

@@ -68,7 +68,6 @@ namespace UnityEngine
         public static void Step()
         {
             float dt = FrameTime * Time.timeScale;
-            Time.deltaTime = dt;
             now += dt;
             frame++;
             RunStarts();

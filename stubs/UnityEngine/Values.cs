@@ -62,9 +62,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1f;
-
-        /// <summary>Scaled seconds of the last frame.</summary>
-        public static float deltaTime { get; internal set; }
     }
 
     public static class Random
