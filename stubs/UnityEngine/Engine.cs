@@ -14,7 +14,7 @@ namespace UnityEngine
         public const float FrameTime = 1f / 30f;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
-        internal static readonly List<Object> destroyQueue = new List<Object>();
+        internal static readonly List<GameObject> destroyQueue = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static bool building;
         internal static double now;
@@ -84,10 +84,9 @@ namespace UnityEngine
             Input.keys.Clear();
             while (destroyQueue.Count > 0)
             {
-                Object o = destroyQueue[0];
+                GameObject go = destroyQueue[0];
                 destroyQueue.RemoveAt(0);
-                if (o is GameObject go) DestroyNow(go);
-                else if (o is Component c && !c.destroyed) { c.destroyed = true; c.gameObject.components.Remove(c); }
+                DestroyNow(go);
             }
             if (pendingScene >= 0)
             {

@@ -26,36 +26,29 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return !(o == null); }
-
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && isGone; }
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public override string ToString() { return name; }
-
         internal Object CloneRaw() { return (Object)MemberwiseClone(); }
 
-        public static void Destroy(Object o)
+        public static void Destroy(GameObject o)
         {
             if (!(o is null)) Engine.destroyQueue.Add(o);
         }
 
-        public static void DontDestroyOnLoad(Object o)
+        public static void DontDestroyOnLoad(GameObject o)
         {
-            GameObject go = o as GameObject ?? (o as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keptOnLoad = true;
+            o.transform.root.gameObject.keptOnLoad = true;
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject copy = Engine.Clone(source, null);
-            copy.name = source.name + "(Clone)";
+            GameObject copy = Engine.Clone(original, null);
+            copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             Engine.AwakeTree(copy);
-            if (original is GameObject) return copy as T;
-            return copy.GetComponent<T>();
+            return copy;
         }
     }
 
