@@ -9,13 +9,14 @@ using UnityEngine.UI;
 /// </summary>
 public static class Host
 {
-    /// <summary>Starts the game on scene 0; prefsFile null keeps PlayerPrefs in memory.</summary>
+    /// <summary>Starts the game on scene 0 and runs its first frame; prefsFile null keeps PlayerPrefs in memory.</summary>
     public static void Start(string prefsFile)
     {
         Engine.Reset(prefsFile);
         Engine.RegisterScene(0, MenuScene.Build);
         Engine.RegisterScene(1, LevelScene.Build);
         Engine.LoadScene(0);
+        Engine.Step();
     }
 
     /// <summary>Runs one command and returns what it prints.</summary>
@@ -53,7 +54,7 @@ public static class Host
         return "Unknown command: " + line.Trim() + "\n";
     }
 
-    /// <summary>The active objects as an indented tree, with the text of each Text.</summary>
+    /// <summary>The active objects as an indented tree, with each shown sprite and its fill, the camera's place, the text of each Text and the clips playing.</summary>
     public static string Look()
     {
         StringBuilder tree = new StringBuilder();
@@ -65,8 +66,20 @@ public static class Host
     {
         if (!t.gameObject.activeSelf) return;
         tree.Append(new string(' ', depth * 2)).Append(t.name);
+        Image image = t.GetComponent<Image>();
+        if (image != null && image.enabled && image.sprite != null)
+        {
+            tree.Append(" [").Append(image.sprite.name);
+            if (image.fillAmount < 1f) tree.Append(' ').Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+            tree.Append(']');
+        }
+        if (t.GetComponent<Camera>() != null) tree.Append(" at (").Append(Math.Round(t.position.x)).Append(", ").Append(Math.Round(t.position.y)).Append(')');
         Text text = t.GetComponent<Text>();
         if (text != null && text.enabled) tree.Append(": \"").Append(text.text).Append('"');
+        foreach (AudioSource source in t.GetComponents<AudioSource>())
+        {
+            if (source.isPlaying && source.clip != null) tree.Append(" (playing ").Append(source.clip.name).Append(')');
+        }
         tree.Append('\n');
         for (int i = 0; i < t.childCount; i++) Look(t.GetChild(i), depth + 1, tree);
     }

@@ -9,6 +9,7 @@ public class MenuTests : Game
     public void OpeningTheGameGivesCoinsOnceAndPlaysMenuMusic()
     {
         PlayerPrefs.SetInt(GameConstants.soundStatus, 0);
+        Engine.LoadScene(0);
         MainMenu menu = Find<MainMenu>("Menu");
         Do("wait 3");
         Assert.Equal(200, Coins);

@@ -125,6 +125,16 @@ namespace UnityEngine
         internal override bool isGone { get { return destroyed || gameObject is null || gameObject.destroyed; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in gameObject.components)
+            {
+                if (c is T one && !c.destroyed) found.Add(one);
+            }
+            return found.ToArray();
+        }
     }
 
     public class Behaviour : Component
