@@ -118,12 +118,14 @@ public static class LevelScene
         CustomerManager customers = Obj("Customers", floor).AddComponent<CustomerManager>();
         game.customerManager = customers;
         customers.gameManager = game;
-        customers.customer = new Customer[4];
+        // The car brings the first customer and stays busy until that rider leaves, so walkers for all
+        // the others keep level 40's 10 customers from being dropped.
+        customers.customer = new Customer[9];
         car.customersInCar = new Customer[4];
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 9; i++)
         {
             customers.customer[i] = BuildCustomer("Customer" + i, customers, null, walkerEntry, walkerExit, ring, benchNodes, arch);
-            car.customersInCar[i] = BuildCustomer("CarCustomer" + i, customers, car, carEntry, carExit, ring, benchNodes, arch);
+            if (i < 4) car.customersInCar[i] = BuildCustomer("CarCustomer" + i, customers, car, carEntry, carExit, ring, benchNodes, arch);
         }
     }
 

@@ -132,16 +132,17 @@ public static class MenuScene
     }
 
     /// <summary>
-    /// Plain settings: level 1 has one customer; later levels bring more. Level 2 unlocks the lock over
-    /// machine 5 by itself, level 3 makes machine 0 available to buy, levels 4 to 7 machines 1 to 4.
+    /// Plain settings: level 1 has one customer; later levels bring more. Level 40 brings 10 patient
+    /// ones, enough to fill every chair and bench unserved. Level 2 unlocks the lock over machine 5 by
+    /// itself, level 3 makes machine 0 available to buy, levels 4 to 7 machines 1 to 4.
     /// </summary>
     static void Settings(Level level, int n)
     {
         level.levelNumber = n;
-        level.totalCustomers = n == 1 ? 1 : 2 + n / 8;
+        level.totalCustomers = n == 1 ? 1 : n == Levels ? 10 : 2 + n / 8;
         level.targetCustomers = n == 1 ? 1 : Math.Max(1, level.totalCustomers - 2);
         level.levelTime = 120 + 40 * level.totalCustomers;
-        level.timeOfcustomer = 60;
+        level.timeOfcustomer = n == Levels ? 150 : 60;
         if (n == 2) level.indexesOfUnlockingItem = new[] { 5 };
         else if (n >= 3 && n <= 7) level.indexesOfUnlockingItem = new[] { n == 3 ? 0 : n - 3 };
         else level.indexesOfUnlockingItem = new int[0];

@@ -43,13 +43,6 @@ public class Customer : MonoBehaviour
     public Animator playerAnimation;
     public float PlayerSpeed = 5;
     
-    void Start()
-    {
-        // Patience is a whole number of seconds, 40 to 99, because the int overload of
-        // Random.Range excludes the upper bound.
-        time = UnityEngine.Random.Range(40, 100);
-    }
-
     public void customerArriveAtResturent(List<Item> orderList)
     {
         orderListCustomer.Clear();
@@ -607,8 +600,8 @@ public class Customer : MonoBehaviour
     {
         // The int overload gives a whole-second delay of 2, 3 or 4.
         float timeToLeave = UnityEngine.Random.Range(2, 5);
-        yield return new WaitForSeconds(timeToLeave);
         stopTime();
+        yield return new WaitForSeconds(timeToLeave);
         customerTimeOver();
         if(chair != null)
             chair.playPArticles();

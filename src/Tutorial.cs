@@ -103,6 +103,7 @@ public class Tutorial : MonoBehaviour
     {
         if (gameObject.activeSelf)
         {
+            if (shouldBGactive) bgs[bgNumber].SetActive(true);
             isCoroutineStarted = true;
             LeanTween.move(character, characterPositions[0].transform.position, 0.5f).setOnComplete(() =>
             {

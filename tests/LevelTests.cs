@@ -1,3 +1,4 @@
+using System;
 using BitBenderGames;
 using UnityEngine;
 using UnityEngine.UI;
@@ -56,7 +57,9 @@ public class LevelTests : Game
         Do("wait 3");
         Assert.True(Find<Image>("Table0Chair0/PatienceBar").fillAmount < bar);
 
-        WaitFor(() => customer.isTimeOut, 110);
+        Do("wait 52");
+        Assert.False(customer.isTimeOut);
+        WaitFor(() => customer.isTimeOut, 8);
         Assert.Equal(1, Level.customerLeave);
         Assert.True(FirstChair.isFree);
         WaitFor(() => !customer.gameObject.activeSelf, 9);
@@ -65,38 +68,23 @@ public class LevelTests : Game
     [Fact]
     public void CustomersTakeATableThenABenchElseWalkThroughAndMoveFromBenchToAFreedChair()
     {
-        ChooseLevel(1);
-        Level.totalCustomers = 0;
-        Do("wait 1", "tap PlayButton", "wait 1");
-        CustomerManager customers = Level.customerManager;
-        Customer[] walker = customers.customer;
+        Returning(40);
+        PlayLevel(40);
+        Customer[] walker = Level.customerManager.customer;
+        WaitFor(() => Array.TrueForAll(Level.benchManager.bench, bench => !bench.isFree), 140);
         foreach (Table table in Level.tableManager.table)
         {
-            foreach (Chair chair in table.chair) chair.isFree = false;
-            table.chairOccupy();
+            Assert.True(Array.TrueForAll(table.chair, chair => !chair.isFree));
         }
-        customers.sendAvailabeCustomer(Level.itemManager.prepareOrder());
-        customers.sendAvailabeCustomer(Level.itemManager.prepareOrder());
-        Do("wait 12");
-        Assert.True(walker[0].isSeatedOnBench && walker[1].isSeatedOnBench);
-        Assert.Same(Level.benchManager.bench[0], walker[0].bench);
+        Customer waiting = Array.Find(walker, customer => customer.isSeatedOnBench);
+        Bench left = waiting.bench;
 
-        customers.sendAvailabeCustomer(Level.itemManager.prepareOrder());
-        Do("wait 2");
-        Assert.True(walker[2].isCustomerGoingHome);
-        Do("wait 15");
-        Assert.False(walker[2].gameObject.activeSelf);
-        Assert.False(walker[2].isSeatedOnBench);
+        WaitFor(() => Array.Exists(walker, customer => customer.isCustomerGoingHome), 40);
+        Assert.Equal(0, Level.customerLeave);
 
-        Chair freed = Level.tableManager.table[0].chair[1];
-        freed.isFree = true;
-        freed.table.chairOccupy();
-        customers.sendCustomerIfSeatedOnBench();
-        Do("wait 15");
-        Assert.True(walker[0].isSeatedOnTable);
-        Assert.Same(freed, walker[0].chair);
-        Assert.True(walker[1].isSeatedOnBench);
-        Assert.True(Level.benchManager.bench[0].isFree);
+        WaitFor(() => waiting.isSeatedOnTable, 160);
+        Assert.True(left.isFree);
+        Assert.Same(waiting, waiting.chair.customerOnChair.GetComponent<Customer>());
     }
 
     [Fact]
@@ -180,6 +168,33 @@ public class LevelTests : Game
         CookHotDog();
         Do("tap Stool6/HotDog(Clone)", "wait 6");
         Assert.Equal("10", Text("CoinsEarned"));
+    }
+
+    [Fact]
+    public void ACustomerServedJustBeforeHalfPatiencePaysInFull()
+    {
+        UntilOrdered();
+        CookHotDog();
+        WaitFor(() => Find<Image>("Table0Chair0/PatienceBar").fillAmount < 0.54f, 40);
+        Do("tap Stool6/HotDog(Clone)", "wait 6");
+        Assert.Equal("20", Text("CoinsEarned"));
+    }
+
+    [Fact]
+    public void ACustomerServedInTheLastSecondOfPatiencePaysOnceAndTheLevelGoesOn()
+    {
+        ChooseLevel(1);
+        Level.totalCustomers = 2;
+        Do("wait 1", "tap PlayButton", "wait 1");
+        WaitFor(() => Level.tableManager.chairsListForOrderItems.Count == 1, 30);
+        CookHotDog();
+        WaitFor(() => Find<Image>("Table0Chair0/PatienceBar").fillAmount < 0.04f, 60);
+        Do("tap Stool6/HotDog(Clone)", "wait 6");
+        Assert.Equal(1, Level.serveCustomers);
+        Assert.Equal(1, Level.customerLeave);
+        Assert.Null(Find("CompleteDialogue"));
+        Assert.Null(Find("FailDialogue"));
+        Assert.Contains(Level.customerManager.customer, customer => customer.isCustomerWaiting);
     }
 
     [Fact]
@@ -272,6 +287,7 @@ public class LevelTests : Game
         UntilOrdered();
         Do("wait 1");
         Assert.Equal(Level.textToType[0], Text("CharacterText"));
+        Assert.NotNull(Find("TutorialBg0"));
         Assert.Equal(Find("Machine6").transform.position.x, Find("Hand").transform.position.x);
         CookHotDog();
         Do("wait 0.5");
