@@ -49,17 +49,13 @@ public class Coins : MonoBehaviour {
     {
         SoundManager._instance.coinsSubtractSound(1.0f);
         totalCoins = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
-        // A cost covered by this session's earnings comes out of earnCoins only and the saved
-        // total is left as it is. A larger cost comes out of the saved total, with no check
-        // against going below zero.
+        // The cost always comes out of the saved total, with no check against going below zero;
+        // the shown earnings drop too when they cover it.
         if (coins <= earnCoins)
         {
             earnCoins = earnCoins - coins;
         }
-        else
-        {
-            totalCoins = totalCoins - coins;
-        }
+        totalCoins = totalCoins - coins;
         PlayerPrefs.SetInt(GameConstants.totalCoins, totalCoins);
         showCoins();
     }

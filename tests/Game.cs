@@ -67,10 +67,11 @@ public abstract class Game : IDisposable
         Assert.NotNull(Find("GameManager"));
     }
 
-    /// <summary>Choose the level and tap Play on its target screen.</summary>
-    protected void PlayLevel(int n)
+    /// <summary>Choose the level and tap Play on its target screen; customers, when given, replaces the level's count.</summary>
+    protected void PlayLevel(int n, int customers = 0)
     {
         ChooseLevel(n);
+        if (customers > 0) Level.totalCustomers = customers;
         Do("wait 1", "tap PlayButton", "wait 1");
     }
 

@@ -183,9 +183,7 @@ public class LevelTests : Game
     [Fact]
     public void ACustomerServedInTheLastSecondOfPatiencePaysOnceAndTheLevelGoesOn()
     {
-        ChooseLevel(1);
-        Level.totalCustomers = 2;
-        Do("wait 1", "tap PlayButton", "wait 1");
+        PlayLevel(1, 2);
         WaitFor(() => Level.tableManager.chairsListForOrderItems.Count == 1, 30);
         CookHotDog();
         WaitFor(() => Find<Image>("Table0Chair0/PatienceBar").fillAmount < 0.04f, 60);

@@ -84,6 +84,17 @@ public class ShopInLevelTests : Game
     }
 
     [Fact]
+    public void ARefreshQuestionSeenInAnEarlierLevelIsNotAskedAgain()
+    {
+        PlayerPrefs.SetInt(GameConstants.isRobotDialogueShown, 1);
+        WalkerWaiting(100);
+        Do("tap RefreshButton", "wait 1");
+        Assert.Equal(70, Coins);
+        Assert.Null(Find("PowerUpDialogue"));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
     public void CandyAsksFirstThenStopsPatienceForItsPrice()
     {
         Customer walker = WalkerWaiting(100);
@@ -94,6 +105,32 @@ public class ShopInLevelTests : Game
         Do("wait 5");
         Assert.Equal(stopped, bar.fillAmount);
         Assert.Contains(Find<Image>("Candy").sprite, Find<PowerUp>("PowerUp").candyImages);
+    }
+
+    [Fact]
+    public void CandyAfterARefreshRefusedShowsItsQuestion()
+    {
+        WalkerWaiting(100);
+        Do("tap RefreshButton", "wait 1", "tap PowerUpNoButton", "wait 1", "tap CandyButton", "wait 1");
+        Assert.StartsWith("You can stop the time", Text("PowerUpPrice"));
+        Do("tap PowerUpOkButton", "wait 1");
+        Assert.Equal(80, Coins);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void APowerUpPaidFromThisLevelsEarningsComesOffTheSavedCoins()
+    {
+        Returning(1, 100);
+        PlayLevel(1, 2);
+        WaitFor(() => Level.tableManager.chairsListForOrderItems.Count == 1, 30);
+        Do("tap Machine6", "tap HotDog", "wait 5.5", "tap Stool6/HotDog(Clone)", "wait 6");
+        Assert.Equal(120, Coins);
+        Customer walker = Level.customerManager.customer[0];
+        WaitFor(() => walker.isCustomerWaiting && walker.isTimeStarted, 40);
+        Do("tap CandyButton", "wait 1", "tap PowerUpOkButton", "wait 1");
+        Assert.Equal(100, Coins);
+        Assert.Equal("0", Text("CoinsEarned"));
     }
 
     [Fact]
@@ -108,6 +145,12 @@ public class ShopInLevelTests : Game
         Do("tap ShopClose", "wait 1");
         Assert.Null(Find("ShopDialogue"));
         Assert.Equal(1f, Time.timeScale);
+
+        Do("tap CandyButton", "wait 1");
+        Assert.StartsWith("You don't have enough coins", Text("PowerUpPrice"));
+        Do("tap PowerUpOkButton", "wait 1");
+        Assert.NotNull(Find("ShopDialogue"));
+        Assert.Equal(10, Coins);
     }
 
     void EndLevelOne()

@@ -72,9 +72,9 @@ namespace FarmCashier
                 // finish.
                 LeanTween.scale(dialogue, new Vector3(1.0f, 1.0f, 1.0f), 0.3f).setOnComplete(stopGame);
             }
-            // isUsed is never reset in this class, so the confirm dialogue opens on the first use
-            // only.
-            if (isUsed == false)
+            // The confirm dialogue opens on the first use ever only; the saved flag then buys at
+            // once above.
+            if (PlayerPrefs.GetInt(GameConstants.isRobotDialogueShown, 0) == 0)
             {
                 isUsed = true;
                 PlayerPrefs.SetInt(GameConstants.isRobotDialogueShown, 1);
@@ -99,8 +99,8 @@ namespace FarmCashier
             {
                 priceText.text = "You can stop the time of customer with this power up by " + costOfCandy.ToString() + " Coins. Do you Want use this?";
                 // Once the candy dialogue has been seen and a customer is waiting, the candy is
-                // bought at once without asking; powerUpNumber is set to 2 only by the first-time
-                // block below.
+                // bought at once without asking.
+                powerUpNumber = 2;
                 if (PlayerPrefs.GetInt(GameConstants.isCandyDialogueShown, 0) == 1 && customer.isCustomerWaiting)
                 {
                     candyStopTime();
@@ -111,20 +111,19 @@ namespace FarmCashier
                 priceText.text = "You don't have enough coins. Do you want to get more coins?";
                 powerUpNumber = 3;
                 dialogue.transform.parent.gameObject.SetActive(true);
-
+                dialogue.SetActive(true);
                 LeanTween.scale(dialogue, new Vector3(1.0f, 1.0f, 1.0f), 0.3f).setOnComplete(stopGame);
             }
 
 
 
-            // The first call always opens the dialogue and sets powerUpNumber to 2, even when
-            // coins are short.
+            // The first call always opens the dialogue, even when coins are short.
             if (PlayerPrefs.GetInt(GameConstants.isCandyDialogueShown, 0) == 0)
             {
                 PlayerPrefs.SetInt(GameConstants.isCandyDialogueShown, 1);
                 dialogue.transform.parent.gameObject.SetActive(true);
+                dialogue.SetActive(true);
                 LeanTween.scale(dialogue, new Vector3(1.0f, 1.0f, 1.0f), 0.3f).setOnComplete(stopGame);
-                powerUpNumber = 2;
             }
 
             SoundManager._instance.buttonSound(1.0f);
