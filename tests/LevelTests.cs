@@ -71,7 +71,7 @@ public class LevelTests : Game
         Returning(40);
         PlayLevel(40);
         Customer[] walker = Level.customerManager.customer;
-        WaitFor(() => Array.TrueForAll(Level.benchManager.bench, bench => !bench.isFree), 140);
+        WaitFor(() => Array.FindAll(walker, customer => customer.isSeatedOnBench).Length == 2, 140);
         foreach (Table table in Level.tableManager.table)
         {
             Assert.True(Array.TrueForAll(table.chair, chair => !chair.isFree));
