@@ -9,8 +9,8 @@ public static class Program
 {
     public static void Main()
     {
-        Console.WriteLine("Commands: tap NAME, drag NAME TARGET, key Escape, wait SECONDS, look, quit");
         Host.Start("playerprefs.txt");
+        Console.WriteLine("Commands: tap NAME, drag NAME TARGET, key Escape, wait SECONDS, look, quit");
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
