@@ -29,12 +29,12 @@ public class GameComplete : MonoBehaviour
     {
         // The rewarded-video event is shared. OnDestroy removes this handler so a destroyed screen
         // is never called.
-        ConsoliAds.onRewardedVideoAdShownEvent += giveRewardOnVideo;
+        ConsoliAds.onRewardedVideoAdCompletedEvent += giveRewardOnVideo;
     }
     
     void OnDestroy()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent -= giveRewardOnVideo;
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= giveRewardOnVideo;
     }
 
     public void levelCompleted(int stars)
@@ -223,6 +223,7 @@ public class GameComplete : MonoBehaviour
 
     public void calickOnSkipLevelWatchVedio()
     {
+        GameConstants.checkForWatchVideo = "SkipLevel";
         ConsoliGSSUtills.logScreen("Level Skiped WatchVideo Button Clicked");
         SoundManager._instance.buttonSound(1);
         ConsoliGSSUtills.showRewardedVideo();

@@ -20,7 +20,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
 
     void Start()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent += rewardOnRewardedVideo;
+        ConsoliAds.onRewardedVideoAdCompletedEvent += rewardOnRewardedVideo;
         int totalCoins = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
         coinsText.text = totalCoins.ToString();
         
@@ -49,7 +49,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
 
     private void OnDestroy()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent -= rewardOnRewardedVideo;
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= rewardOnRewardedVideo;
     }
 
     public void clickonUnlockAllButton()

@@ -1,5 +1,6 @@
 // Stand-in for the ads SDK (ConsoliGSSUtills, ConsoliAds, ConsentScript): no ad is shown, each call prints
-// a line; a rewarded video counts as watched at once and raises onRewardedVideoAdShownEvent.
+// a line; a rewarded video counts as watched to its end at once and raises onRewardedVideoAdCompletedEvent,
+// unless a test's own call has it closed early.
 using System;
 using UnityEngine;
 
@@ -15,8 +16,13 @@ public static class ConsoliGSSUtills
 
     public static void showRewardedVideo()
     {
+        if (ConsoliAds.closedEarly)
+        {
+            Debug.Log("[ads] rewarded video closed early");
+            return;
+        }
         Debug.Log("[ads] rewarded video watched");
-        ConsoliAds.RaiseRewardedVideoShown();
+        ConsoliAds.RaiseRewardedVideoCompleted();
     }
 
     public static void openRateApp() { Debug.Log("[ads] rate page opened"); }
@@ -30,11 +36,13 @@ public class ConsoliAds
 {
     public static ConsoliAds Instance = new ConsoliAds();
 
-    public static event Action onRewardedVideoAdShownEvent;
+    internal static bool closedEarly;
+
+    public static event Action onRewardedVideoAdCompletedEvent;
 
     public void initialize(bool userConsent) { Debug.Log("[ads] initialized, consent " + userConsent); }
 
-    internal static void RaiseRewardedVideoShown() { onRewardedVideoAdShownEvent?.Invoke(); }
+    internal static void RaiseRewardedVideoCompleted() { onRewardedVideoAdCompletedEvent?.Invoke(); }
 }
 
 public static class ConsentScript

@@ -24,6 +24,7 @@ public abstract class Game : IDisposable
     {
         Console.SetOut(console);
         GSSInAppPurchases.answerPaid = false;
+        ConsoliAds.closedEarly = false;
         Assert.Empty(Engine.exceptions);
     }
 

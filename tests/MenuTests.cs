@@ -168,5 +168,9 @@ public class MenuTests : Game
         Do("wait 0.1", "tap ShopButton", "wait 0.5", "tap FreeCoinsButton");
         Assert.Equal(220, Coins);
         Assert.Equal("220", Text("ShopCoins"));
+
+        ConsoliAds.closedEarly = true;
+        Do("tap FreeCoinsButton");
+        Assert.Equal(220, Coins);
     }
 }
