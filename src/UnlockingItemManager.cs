@@ -28,6 +28,9 @@ public class UnlockingItemManager : MonoBehaviour
             itemsImages[i].sprite = selectedItemName.GetComponent<UnlokingItem>().itemImages[i];
             itemsImages[i].gameObject.SetActive(true);            
         }
+        // Slots past this item's images are hidden, as they still hold the last item's sprites.
+        for (int i = selectedItemName.GetComponent<UnlokingItem>().itemImages.Length; i < itemsImages.Length; i++)
+            itemsImages[i].gameObject.SetActive(false);
         totalPriceText.text = totalCoins.ToString();
         if (itemPrice <= totalCoins)
         {
@@ -41,6 +44,7 @@ public class UnlockingItemManager : MonoBehaviour
         }
         
         unlockItemDialogue.transform.parent.gameObject.SetActive(true);
+        unlockItemDialogue.SetActive(true);
         LeanTween.scale(unlockItemDialogue, new Vector3(1, 1, 1), 0.5f).setOnComplete(() => {
             unlockItemDialogue.SetActive(true);
             Time.timeScale = 0;

@@ -10,9 +10,12 @@ public class ShopInLevelTests : Game
     public void ALevelMakesAMachineAvailableAndOkWithEnoughCoinsUnlocksIt()
     {
         Returning(3, 1000);
+        PlayerPrefs.SetInt("Lock1ItemAvailabletoUnlock", 1);
         PlayLevel(3);
         Assert.False(Find<Image>("Machine0").raycastTarget);
-        Do("tap Lock0", "wait 1");
+        Do("tap Lock1", "wait 1", "tap UnlockNotNowButton", "wait 1", "tap Lock0", "wait 1");
+        Assert.NotNull(Find("UnlockItem2"));
+        Assert.Null(Find("UnlockItem3"));
         Assert.Contains("100", Text("UnlockPrice"));
         Assert.Equal("1000", Text("UnlockCoins"));
         Do("tap UnlockOkButton", "wait 1");
