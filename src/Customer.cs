@@ -52,8 +52,11 @@ public class Customer : MonoBehaviour
         isInResturent = true;
         gameObject.SetActive(true);
         // Every arrival starts at the first entry point, even when the customer is being reused
-        // after an earlier visit.
+        // after an earlier visit, and walks the ring from the node it joins it at: 0 from the car,
+        // 4 on foot.
         transform.position = enterPosition[0].transform.position;
+        sourceIndex = isCarCustomer ? 0 : 4;
+        sourceNode = tableNodeObjects[sourceIndex];
         placementOnSeating(false);
     }
 

@@ -88,6 +88,30 @@ public class LevelTests : Game
     }
 
     [Fact]
+    public void AWalkerBackFromABenchWalksTheRingFromItsEntrance()
+    {
+        UntilOrdered();
+        Level.totalCustomers = 3;
+        Customer walker = Level.customerManager.customer[0];
+        walker.time = 3;
+        foreach (Table table in Level.tableManager.table) table.isFree = false;
+        Level.customerManager.sendAvailabeCustomer(Level.orderList);
+        WaitFor(() => walker.isSeatedOnBench, 30);
+        WaitFor(() => !walker.gameObject.activeSelf, 20);
+
+        Level.tableManager.table[1].isFree = true;
+        Level.customerManager.sendAvailabeCustomer(Level.orderList);
+        bool passedNode3 = false;
+        for (float t = 0; t < 20 && !walker.isSeatedOnTable; t += 0.5f)
+        {
+            Do("wait 0.5");
+            passedNode3 |= walker.sourceIndex == 3;
+        }
+        Assert.True(walker.isSeatedOnTable);
+        Assert.True(passedNode3);
+    }
+
+    [Fact]
     public void TappingAMachineOpensItsBarAndARawItemCooksOntoTheStool()
     {
         PlayLevel(1);
