@@ -316,7 +316,7 @@ public class GameManager : MonoBehaviour
             {
                 starsOfLevel = 0;
             }
-            else if (serveCustomers == targetCustomers && totalCustomers != 1)
+            else if (serveCustomers == targetCustomers && serveCustomers != totalCustomers)
             {
                 starsOfLevel = 1;
             }

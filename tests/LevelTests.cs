@@ -268,6 +268,11 @@ public class LevelTests : Game
             stars[served] = PlayerPrefs.GetInt(GameConstants.levelStar + 1);
         }
         Assert.Equal(new[] { 0, 0, 0, 1, 2, 3 }, stars);
+
+        game.isLevelCleared = false;
+        game.targetCustomers = 5;
+        game.commonThingsOnGameComplete();
+        Assert.Equal(3, PlayerPrefs.GetInt(GameConstants.levelStar + 1));
         Assert.NotNull(Find("CompleteDialogue"));
     }
 
