@@ -108,7 +108,8 @@ public class MainMenu : MonoBehaviour
         ConsoliGSSUtills.logScreen("Play Button Pressed");
         levelSelection.SetActive(true);
         levelSelection.SetActive(true);
-        StartCoroutine(movePlayButton(playButtonPositions[1], 0, false));
+        // Run on the level map, which stays active; the menu's own coroutines stop with it below.
+        levelSelection.GetComponent<LevelManager>().StartCoroutine(movePlayButton(playButtonPositions[1], 0, false));
         this.gameObject.SetActive(false);
         levelSelection.GetComponent<LevelManager>().playAnimationsOfLevel();
         SoundManager._instance.changeTrack(SoundManager._instance.levelSelectionMusic);
@@ -253,7 +254,7 @@ public class MainMenu : MonoBehaviour
     }
     private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             SoundManager._instance.buttonSound(1);
             ConsoliGSSUtills.showAd(0);

@@ -119,10 +119,10 @@ public class PopCorn : Machines
 
         // Every item cooks for a fixed 5 seconds, whatever it is.
         yield return new WaitForSeconds(5);
-        //Disable animator for animated food ite 
+        //Disable animator for animated food ite, unless another item is still cooking
         for (int i = 0; i < animators.Length; i++)
         {
-            animators[i].enabled = false;
+            animators[i].enabled = System.Array.Exists(itemInMachine, other => other != null && other != item && !other.GetComponent<Item>().isCooked);
             // Disabling an animator keeps its last animated scale, so the scale is reset to one.
             animators[i].transform.localScale = Vector3.one;
         }

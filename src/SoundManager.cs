@@ -62,12 +62,15 @@ public class SoundManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// The first instance claims _instance, but every instance is kept alive across loads, so a
-	/// second copy in a later scene is not destroyed and keeps its own sources.
+	/// The first instance claims _instance and is kept alive across loads; a second copy in a later
+	/// scene is destroyed.
 	/// </summary>
 	void Awake(){
 		if (_instance == null) {
 			_instance = this;
+		} else {
+			Destroy (this.gameObject);
+			return;
 		}
 		DontDestroyOnLoad (this.gameObject);
 	}

@@ -118,9 +118,10 @@ public class Tutorial : MonoBehaviour
         tapTutorialFlag = true;
         LeanTween.cancel(hand);
         LeanTween.cancel(dummy);
+        LeanTween.cancel(character);
         okButton.SetActive(false);
         hand.SetActive(false);
-        if (!isTextTyped && isCoroutineStarted)
+        if (!isTextTyped && isCoroutineStarted && textCorutine != null)
         {
             StopCoroutine(textCorutine);           
         }

@@ -82,7 +82,7 @@ namespace UnityEngine
         /// <summary>Set by the host for a drag.</summary>
         public static Vector3 mousePosition { get; internal set; }
 
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 
         /// <summary>Holds the key down for the next frame (host call, not Unity's API).</summary>
         public static void PressForNextFrame(KeyCode key) { keys.Add(key); }
