@@ -14,21 +14,20 @@ namespace Unity.IO.Compression
 		private const int MaxUncompressedBlockSize = 65536;
 
 		public CopyEncoder()
-			: base()
 		{
 		}
 
 		public void GetBlock(DeflateInput input, OutputBuffer output, bool isFinal)
 		{
-			int num = 0;
+			int count = 0;
 			if (input != null)
 			{
 				// Five bytes are kept for the header and the length fields. The size is capped at
 				// 65531, below the 65535 that LEN allows.
-				num = Math.Min(input.Count, output.FreeBytes - 5 - output.BitsInBuffer);
-				if (num > 65531)
+				count = Math.Min(input.Count, output.FreeBytes - PaddingSize - output.BitsInBuffer);
+				if (count > MaxUncompressedBlockSize - PaddingSize)
 				{
-					num = 65531;
+					count = MaxUncompressedBlockSize - PaddingSize;
 				}
 			}
 			if (isFinal)
@@ -42,11 +41,11 @@ namespace Unity.IO.Compression
 			}
 			output.FlushBits();
 			// When input is null an empty block (LEN 0) is still written.
-			this.WriteLenNLen((ushort)num, output);
-			if (input != null && num > 0)
+			this.WriteLenNLen((ushort)count, output);
+			if (input != null && count > 0)
 			{
-				output.WriteBytes(input.Buffer, input.StartIndex, num);
-				input.ConsumeBytes(num);
+				output.WriteBytes(input.Buffer, input.StartIndex, count);
+				input.ConsumeBytes(count);
 			}
 		}
 
