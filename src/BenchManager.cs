@@ -40,18 +40,18 @@ public class BenchManager : MonoBehaviour
     /// </summary>
     public void playerReachedOnBench(GameObject customer)
     {
-        bool check = false;
+        bool isSeated = false;
         for(int i = 0; i < bench.Length; i++)
         {
             if(bench[i].isFree)
             {
                 bench[i].sitCustomer(customer);
-                check = true;
+                isSeated = true;
                 break;
             }
         }
 
-        if(!check)
+        if(!isSeated)
         {
             customer.GetComponent<Customer>().placementOnSeating(true);
         }

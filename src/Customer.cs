@@ -442,31 +442,31 @@ public class Customer : MonoBehaviour
 
         // The source index is copied, so the field is only advanced later, as the tween moves the
         // customer.
-        int source_Index = sourceIndex;
+        int nodeIndex = sourceIndex;
         
-        while (source_Index != destinitionIndex)
+        while (nodeIndex != destinitionIndex)
         {
-            source_Index = source_Index + 1;
-            if (source_Index == tableNodeIndexes.Length)
+            nodeIndex = nodeIndex + 1;
+            if (nodeIndex == tableNodeIndexes.Length)
             {
-                source_Index = 0;
+                nodeIndex = 0;
             }
 
             // Steps exclude the start and include the destination.
-            onClockWise.Add(source_Index);
+            onClockWise.Add(nodeIndex);
         }
         
-        source_Index = sourceIndex;
-        while (source_Index != destinitionIndex)
+        nodeIndex = sourceIndex;
+        while (nodeIndex != destinitionIndex)
         {
-            source_Index = source_Index - 1;
-            if (source_Index < 0)
+            nodeIndex = nodeIndex - 1;
+            if (nodeIndex < 0)
             {
-                source_Index = tableNodeIndexes.Length;
+                nodeIndex = tableNodeIndexes.Length;
             }
             else
             {
-                onAntiClockWise.Add(source_Index);
+                onAntiClockWise.Add(nodeIndex);
             }
         }
         

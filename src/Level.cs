@@ -42,9 +42,9 @@ public class Level : MonoBehaviour {
         if (PlayerPrefs.GetInt(GameConstants.levelNumber + levelNumber, 0) == 1)
         {
             text.SetActive(true);
-            int no = PlayerPrefs.GetInt(GameConstants.levelStar + levelNumber, 0);
+            int starsOfLevel = PlayerPrefs.GetInt(GameConstants.levelStar + levelNumber, 0);
             starParent.SetActive(true);
-            for (int i = 0; i < no; i++)
+            for (int i = 0; i < starsOfLevel; i++)
             {
                 starsImage[i].sprite = star;
             }

@@ -27,7 +27,7 @@ public abstract class Machines : MonoBehaviour, IPointerClickHandler
 
     public abstract void startAnimation(GameObject item);
 
-    public abstract void stoolIsFree(bool flag);
+    public abstract void stoolIsFree(bool isFree);
 
     public void OnPointerClick(PointerEventData eventData)
     {

@@ -43,8 +43,8 @@ public class PopCorn : Machines
                     itemInMachine[i].GetComponent<Item>().machinePositionNumber = i;
 
                     //Enable animator
-                    for (int item2 = 0; item2 < animators.Length; item2++)
-                        animators[item2].enabled = true;
+                    for (int j = 0; j < animators.Length; j++)
+                        animators[j].enabled = true;
 
                     //Move gameobject (food item) to its final position
                     LeanTween.move(item, this.transform.position, 0.3f).setOnComplete(delegate ()
@@ -141,7 +141,7 @@ public class PopCorn : Machines
         smallORderBoxEnableDisAble();
     }
 
-    public override void stoolIsFree(bool flag)
+    public override void stoolIsFree(bool isFree)
     {
 
         if (stool.GetComponent<ItemStool>().isStoolFree == true)
@@ -164,18 +164,18 @@ public class PopCorn : Machines
 
     public void smallORderBoxEnableDisAble()
     {
-        bool flag = false;
+        bool isAnyIconShown = false;
         isWorking = false;
         for (int i = 0; i < smallOrderBoxItems.Length; i++)
         {
             // The box hides only when no slot icon is still showing.
             if (smallOrderBoxItems[i].activeSelf)
             {
-                flag = true;
+                isAnyIconShown = true;
                 break;
             }
         }
-        if (flag == false)
+        if (isAnyIconShown == false)
         {
             LeanTween.scale(smallOrderBox, new Vector3(1.1f, 1.1f, 1.1f), 0.2f).setOnComplete(delegate ()
             {

@@ -15,16 +15,16 @@ public class Table : MonoBehaviour
     /// </summary>
     public void chairOccupy()
     {
-        bool flag = false;
+        bool isAnyChairFree = false;
         for (int i = 0; i < chair.Length; i++)
         {
             if (chair[i].isFree == true)
             {
                 isFree = true;
-                flag = true;
+                isAnyChairFree = true;
             }
         }
-        if (flag == false)
+        if (isAnyChairFree == false)
         {
             isFree = false;
         }

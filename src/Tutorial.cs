@@ -51,11 +51,11 @@ public class Tutorial : MonoBehaviour
         {
             hand.SetActive(true);
             hand.transform.position = position.transform.position;
-            startClicking1(position);
+            startClicking(position);
         }
         
     }
-    void startClicking1(GameObject position)
+    void startClicking(GameObject position)
     {
         hand.GetComponent<Image>().sprite = handsImages[0];
         LeanTween.cancel(dummy);
@@ -68,7 +68,7 @@ public class Tutorial : MonoBehaviour
             
             hand.GetComponent<Image>().sprite = handsImages[1];
             LeanTween.scale(dummy, Vector3.one, 0.3f).setOnComplete(() => {
-                startClicking1(position);
+                startClicking(position);
             });
         });
 
@@ -139,7 +139,7 @@ public class Tutorial : MonoBehaviour
     {
         okButton.SetActive(true);
         this.textOfCharecter.enabled = true;
-        string temp = string.Empty;
+        string typedText = string.Empty;
         this.textOfCharecter.text = string.Empty;
         isTextTyped = false;
         char[] textToType = textOfCharacter.ToCharArray();
@@ -147,8 +147,8 @@ public class Tutorial : MonoBehaviour
         {
             character.SetActive(true);
             SoundManager._instance.calculatorSound(0.3f);            
-            temp += textToType[i];
-            this.textOfCharecter.text = temp;
+            typedText += textToType[i];
+            this.textOfCharecter.text = typedText;
             yield return new WaitForSeconds(0.05f);
         }
         isTextTyped = true;

@@ -64,9 +64,9 @@ public class UnlockingItemManager : MonoBehaviour
                 if (objectsToUnlock[i].name == selectedItemName.name)                   
                 {
                     objectsToUnlock[i].GetComponent<UnlokingItem>().unlockItem();
-                    int temp = totalCoins - itemPrice;
-                    PlayerPrefs.SetInt(GameConstants.totalCoins, temp);
-                    totalPriceText.text = temp.ToString();
+                    int coinsLeft = totalCoins - itemPrice;
+                    PlayerPrefs.SetInt(GameConstants.totalCoins, coinsLeft);
+                    totalPriceText.text = coinsLeft.ToString();
                     break;
                 }
                
