@@ -91,9 +91,7 @@ public class GameComplete : MonoBehaviour
             StartCoroutine(countTotalScore());
         });
 
-        int LevelFailedConsegtive = PlayerPrefs.GetInt("LevelFailedConsegtive",0);
-        LevelFailedConsegtive = 1;
-        PlayerPrefs.SetInt("LevelFailedConsegtive", LevelFailedConsegtive);
+        PlayerPrefs.SetInt("LevelFailedConsegtive", 1);
         if(gameManager != null)
             ConsoliGSSUtills.logScreen("Level " + gameManager.levelNumber + " failed"); 
     }

@@ -36,11 +36,9 @@ public class ItemManager : MonoBehaviour {
         if (gameManager.levelNumber != 1)
         {
             int numberOfOrder = UnityEngine.Random.Range(1, 3);
-            int tempCounter = 0;
             for (int i = 0; i < numberOfOrder; i++)
             {
-                tempCounter = UnityEngine.Random.Range(0, itemsCollection.Count);
-                finalOrder.Add(itemsCollection[tempCounter]);
+                finalOrder.Add(itemsCollection[UnityEngine.Random.Range(0, itemsCollection.Count)]);
             }
 
             return finalOrder;

@@ -62,7 +62,6 @@ public class LevelManager : MonoBehaviour {
     {
         yield return new WaitForSeconds(2);
         int counter = 0;
-        int random = 0;
         SoundManager._instance.popDownSound(1f);
         LeanTween.move(pizza, pizzaPosition.position, 0.3f).setOnComplete(() =>
         {
@@ -75,8 +74,7 @@ public class LevelManager : MonoBehaviour {
             {
                 for (int i = 0; i < loadingItemsImage.Length; i++)
                 {
-                    random = Random.Range(0, loadingItemsSprite.Length);
-                    loadingItemsImage[i].sprite = loadingItemsSprite[random];
+                    loadingItemsImage[i].sprite = loadingItemsSprite[Random.Range(0, loadingItemsSprite.Length)];
                 }
                 loadingText.text = "Loading";
                 yield return new WaitForSeconds(0.2f);
