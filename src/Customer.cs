@@ -285,7 +285,7 @@ public class Customer : MonoBehaviour
         // move freely, with their own sorting order.
         transform.SetParent(customerManager.transform);
         transform.GetComponent<Canvas>().overrideSorting = true;
-        transform.GetComponent<Canvas>().sortingOrder = 3;;
+        transform.GetComponent<Canvas>().sortingOrder = 3;
     }
     
     public void moveTowards(int destinitionIndex)
@@ -347,7 +347,7 @@ public class Customer : MonoBehaviour
         sourceIndex = shortestPathList[movementCounter];
         sourceNode = tableNodeObjects[shortestPathList[movementCounter]];
         LeanTween.move(gameObject, 
-                tableNodeObjects[shortestPathList[movementCounter]].gameObject.transform.position,
+                tableNodeObjects[shortestPathList[movementCounter]].transform.position,
                     0.3f)
                             .setSpeed(PlayerSpeed).setOnComplete(() =>
                             {
@@ -524,7 +524,7 @@ public class Customer : MonoBehaviour
         isCustomerWaiting = false;
         LeanTween.move(gameObject, benchNodeObjects[1].transform.position, 2f).setOnComplete(() =>
         {
-            playerAnimation.SetInteger(GameConstants.stateOfPlayer, GameConstants.walkDown);;
+            playerAnimation.SetInteger(GameConstants.stateOfPlayer, GameConstants.walkDown);
             changeLayerForNoCarcustomerGoing();
             LeanTween.move(gameObject, exitPosition[0].transform.position, 6f).setOnComplete(() =>
             {
@@ -617,7 +617,7 @@ public class Customer : MonoBehaviour
     {
         if (isCarCustomer && isSeatedOnBench)
         {
-            playerAnimation.SetInteger(GameConstants.stateOfPlayer, GameConstants.walkLeft);;
+            playerAnimation.SetInteger(GameConstants.stateOfPlayer, GameConstants.walkLeft);
             changeCanvasAndParent();
             LeanTween.move(gameObject, benchNodeObjects[1].transform.position, 2f).setOnComplete(() =>
             {
@@ -663,10 +663,10 @@ public class Customer : MonoBehaviour
             }
             else
             {
-                playerAnimation.SetInteger(GameConstants.stateOfPlayer, (GameConstants.walkRight));
+                playerAnimation.SetInteger(GameConstants.stateOfPlayer, GameConstants.walkRight);
                 LeanTween.move(gameObject, benchNodeObjects[0].transform.position, 2f).setOnComplete(() =>
                 {
-                    playerAnimation.SetInteger(GameConstants.stateOfPlayer, (GameConstants.walkDown));
+                    playerAnimation.SetInteger(GameConstants.stateOfPlayer, GameConstants.walkDown);
                     changeLayerForNoCarcustomerGoing();
                     exitOfNonCarCustomer();
                 });

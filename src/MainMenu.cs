@@ -107,7 +107,6 @@ public class MainMenu : MonoBehaviour
         promoButton.SetActive(false);
         ConsoliGSSUtills.logScreen("Play Button Pressed");
         levelSelection.SetActive(true);
-        levelSelection.SetActive(true);
         // Run on the level map, which stays active; the menu's own coroutines stop with it below.
         levelSelection.GetComponent<LevelManager>().StartCoroutine(movePlayButton(playButtonPositions[1], 0, false));
         this.gameObject.SetActive(false);
