@@ -4,7 +4,7 @@ using System.Text;
 using Unity.IO.Compression;
 using Xunit;
 
-/// <summary>Job 23: stored deflate blocks that DeflateStream inflates back.</summary>
+/// <summary>Stored deflate blocks that DeflateStream inflates back.</summary>
 public class CopyEncoderTests
 {
     static byte[] Inflate(byte[] block, int length)

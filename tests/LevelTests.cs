@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 1: jobs 10 to 15 and 20 to 22, from choosing a level to its end.</summary>
+/// <summary>Scene 1: from choosing a level to its end.</summary>
 public class LevelTests : Game
 {
     Chair FirstChair { get { return Level.tableManager.table[0].chair[0]; } }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 0: jobs 1 to 9 of the menu, level map and shop.</summary>
+/// <summary>Scene 0: the menu, level map and shop.</summary>
 public class MenuTests : Game
 {
     [Fact]

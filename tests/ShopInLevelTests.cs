@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 1: jobs 16 to 19, unlocking machines, power-ups, the rate dialogue and the video.</summary>
+/// <summary>Scene 1: unlocking machines, power-ups, the rate dialogue and the video.</summary>
 public class ShopInLevelTests : Game
 {
     [Fact]
